@@ -389,4 +389,89 @@ public partial class TrackBuilder:MonoBehaviour
         def.AddVariation("oz_ww_cliffs_straight_a", 0.0f);
         TrackBuilder.PieceTypes.Add(def.TrackType, def);
     }
+
+    #region Environment Sets
+
+    private void PopulateMachuPieceTypes()
+    {
+        PopulateEnvironmentSetPieceTypes(0, "oz_machu", "straight");
+    }
+
+    private void PopulateWWPieceTypes()
+    {
+        PopulateEnvironmentSetPieceTypes(1, "oz_ww", "cliffs_straight");
+    }
+
+    private void PopulateDFPieceTypes()
+    {
+        PopulateEnvironmentSetPieceTypes(2, "oz_df", "straight");
+    }
+
+    private void PopulateYBRPieceTypes()
+    {
+        PopulateEnvironmentSetPieceTypes(3, "oz_ybr", "straight");
+    }
+
+    private void PopulateECPieceTypes()
+    {
+        PopulateEnvironmentSetPieceTypes(4, "oz_ec", "straight");
+    }
+
+    // The world's own pieces that the tunnel and balloon entries link to, and its straight.
+    private void PopulateEnvironmentSetPieceTypes(int envset, string prefix, string straight)
+    {
+        TrackPieceTypeDefinition def;
+
+        // Straight
+        def = new TrackPieceTypeDefinition();
+        def.TrackType = TrackPiece.PieceType.kTPStraightFlat;
+        def.TrackCategory = TrackPieceTypeCategory.kTrackPieceCategoryNormal;
+        def.EnvironmentSet = envset;
+        def.Environment = 0;
+        def.DifficultyLevel = 0;
+        def.AddVariation(prefix + "_" + straight + "_a", 0.0f);
+        TrackBuilder.PieceTypes.Add(def.TrackType, def);
+
+        // Intro straight, after the tunnel exit
+        def = new TrackPieceTypeDefinition();
+        def.TrackType = TrackPiece.PieceType.kTPStraightFlatIntro;
+        def.TrackCategory = TrackPieceTypeCategory.kTrackPieceCategoryNormal;
+        def.EnvironmentSet = envset;
+        def.Environment = 0;
+        def.DifficultyLevel = 0;
+        def.AddVariation(prefix + "_straight_intro_a", 0.0f);
+        TrackBuilder.PieceTypes.Add(def.TrackType, def);
+
+        // Before the tunnel entrance
+        def = new TrackPieceTypeDefinition();
+        def.TrackType = TrackPiece.PieceType.kTPBeforeTunnelTransitionEntrance;
+        def.TrackCategory = TrackPieceTypeCategory.kTrackPieceCategoryNormal;
+        def.EnvironmentSet = envset;
+        def.Environment = 0;
+        def.DifficultyLevel = 0;
+        def.AddVariation(prefix + "_before_tunnel_entrance_a", 0.0f);
+        TrackBuilder.PieceTypes.Add(def.TrackType, def);
+
+        // After the tunnel exit
+        def = new TrackPieceTypeDefinition();
+        def.TrackType = TrackPiece.PieceType.kTPAfterTunnelTransitionExit;
+        def.TrackCategory = TrackPieceTypeCategory.kTrackPieceCategoryNormal;
+        def.EnvironmentSet = envset;
+        def.Environment = 0;
+        def.DifficultyLevel = 0;
+        def.AddVariation(prefix + "_after_tunnel_exit_a", 0.0f);
+        TrackBuilder.PieceTypes.Add(def.TrackType, def);
+
+        // Fall from the balloon back onto the world
+        def = new TrackPieceTypeDefinition();
+        def.TrackType = TrackPiece.PieceType.kTPBalloonFall;
+        def.TrackCategory = TrackPieceTypeCategory.kTrackPieceCategoryNormal;
+        def.EnvironmentSet = envset;
+        def.Environment = 0;
+        def.DifficultyLevel = 0;
+        def.AddVariation(prefix + "_balloon_fall_a", 0.0f);
+        TrackBuilder.PieceTypes.Add(def.TrackType, def);
+    }
+
+    #endregion Environment Sets
 }
