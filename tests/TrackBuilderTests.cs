@@ -110,6 +110,7 @@ public class TrackBuilderTests : IDisposable
         }
 
         GameProfile.SharedInstance.Player.savedEnvSet = TrackBuilder.TunnelTransitionEnvironmentSetId;
+        TrackBuilder.diction = false;
         Build();
         Assert.True(TrackBuilder.diction);
         Assert.Equal(TunnelPieces.Concat(BalloonPieces).OrderBy(t => t), TrackBuilder.PieceTypes.Keys.OrderBy(t => t));
