@@ -247,7 +247,6 @@ public partial class TrackBuilder:MonoBehaviour
     {
         // Balloon entrance
         var def = new TrackPieceTypeDefinition();
-        def = new TrackPieceTypeDefinition();
         def.TrackType = TrackPiece.PieceType.kTPBalloonEntrance;
         def.TrackCategory = TrackPieceTypeCategory.kTrackPieceCategoryEnvironmentTransitionStart;
         // Tagged with the set id read at populate time. After a set change the balloon pieces keep
