@@ -9,7 +9,7 @@ public partial class TrackBuilder:MonoBehaviour
     public static TrackBuilder SharedInstance = null;
 	bool Envcheck;
     protected static Notify notify = null;
-    public static bool diction;
+    public static bool PieceTypesPopulated;
 
     public List<TrackPiece.PieceType> PieceHistory = new List<TrackPiece.PieceType>();
     public List<TrackPiece.PieceType> QueuedPiecesToAdd = new List<TrackPiece.PieceType>();
@@ -112,7 +112,7 @@ public partial class TrackBuilder:MonoBehaviour
         // EnvironmentSetManager.SharedInstance is already assigned. If it is not, the
         // settings/profile fallback decides which world is loaded.
         PopulatePieceTypes();
-        diction = true;
+        PieceTypesPopulated = true;
     }
    public void Darkforest()
     {

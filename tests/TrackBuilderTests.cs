@@ -27,7 +27,7 @@ public class TrackBuilderTests : IDisposable
         File.Delete(Settings.FileName);
         TrackBuilder.SharedInstance = null;
         TrackBuilder.PieceTypes = null;
-        TrackBuilder.diction = false;
+        TrackBuilder.PieceTypesPopulated = false;
         EnvironmentSetManager.SharedInstance = null;
         GameProfile.SharedInstance.Player.savedEnvSet = 0;
     }
@@ -48,7 +48,7 @@ public class TrackBuilderTests : IDisposable
         var builder = new GameObject().AddComponent<TrackBuilder>();
 
         Assert.Same(builder, TrackBuilder.SharedInstance);
-        Assert.True(TrackBuilder.diction);
+        Assert.True(TrackBuilder.PieceTypesPopulated);
         Assert.Equal(TunnelPieces.Concat(BalloonPieces).Concat(WorldPieces).OrderBy(t => t),
             TrackBuilder.PieceTypes.Keys.OrderBy(t => t));
         Assert.Equal(new[] { kTPBeforeTunnelTransitionEntrance, kTPTransitionTunnelEntrance,
@@ -110,9 +110,9 @@ public class TrackBuilderTests : IDisposable
         }
 
         GameProfile.SharedInstance.Player.savedEnvSet = TrackBuilder.TunnelTransitionEnvironmentSetId;
-        TrackBuilder.diction = false;
+        TrackBuilder.PieceTypesPopulated = false;
         Build();
-        Assert.True(TrackBuilder.diction);
+        Assert.True(TrackBuilder.PieceTypesPopulated);
         Assert.Equal(TunnelPieces.Concat(BalloonPieces).OrderBy(t => t), TrackBuilder.PieceTypes.Keys.OrderBy(t => t));
     }
 }
